@@ -1,0 +1,49 @@
+using UnityEngine;
+
+/// <summary>
+/// A shield whose sprite changes every 10 damage and which is destroyed at 50.
+/// </summary>
+public class Shield : MonoBehaviour, IlifeZombie
+{
+    private SpriteRenderer spriteShield;
+    private int lifeCurrent,row;
+    /// <summary>
+    /// Needs at least four sprites, in order of wear.
+    /// </summary>
+    public Sprite[] sprites;
+    private void Start()
+    {
+        spriteShield = gameObject.GetComponent<SpriteRenderer>();
+
+    }
+    /// <summary>
+    /// Unlike the enemies, damage here is added in one step and the switch matches exact totals.
+    /// For example, going from 8 to 12 skips the sprite set at 10.
+    /// </summary>
+    public void SetLife(int lifeDie)
+    {
+        lifeCurrent += lifeDie;
+        switch (lifeCurrent)
+        {
+            case 10:
+                spriteShield.sprite = sprites[0];
+                break;
+            case 20:
+                spriteShield.sprite = sprites[1];
+                break;
+            case 30:
+                spriteShield.sprite = sprites[2];
+                break;
+            case 40:
+                spriteShield.sprite = sprites[3];
+                break;
+            case 50:
+                Destroy(gameObject);
+                break;
+        }
+    }
+    public int GetRow()
+    {
+        return row;
+    }
+}
