@@ -1,0 +1,7 @@
+/// <summary>
+/// Anything that takes damage: zombies and shields.
+/// </summary>
+public interface IlifeZombie
+{
+	void SetLife(int lifeDie);
+}

@@ -1,0 +1,1 @@
+public enum ModeZombie { Init, Show, Play }

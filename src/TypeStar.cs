@@ -1,0 +1,1 @@
+public enum TypeStar { Computer, Sunflower }
