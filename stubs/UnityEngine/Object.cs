@@ -70,8 +70,9 @@ namespace UnityEngine
 
         public T AddComponent<T>() where T : Component, new()
         {
+            var old = transformHere;
             var c = AttachComponent(new T());
-            if (c is Transform t) { t.TakePlaceOf(transformHere); transformHere = t; }
+            if (c is Transform t) t.TakePlaceOf(old);
             else if (activeInHierarchy) Engine.Awake(c);
             return (T)c;
         }
