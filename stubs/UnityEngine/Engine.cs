@@ -25,7 +25,7 @@ namespace UnityEngine
             for (float t = 0; t < seconds; t += FrameTime) { if (condition()) return true; Engine.Frame(); }
             return condition();
         }
-        public static bool QuitRequested => Engine.quit;
+        public static bool QuitRequested { get => Engine.quit; set => Engine.quit = value; }
         public static Vector3 MousePosition { get => Engine.mouse; set => Engine.mouse = value; }
         /// <summary>The key reads as pressed during the next frame.</summary>
         public static void PressKey(KeyCode key) => Engine.keys.Add(key);
