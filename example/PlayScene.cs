@@ -40,6 +40,11 @@ public class PlayScene
     public Transform meteorStorm;
     public Background background;
 
+    /// <summary>The On Click of each shop panel of the choose panel, in its order.</summary>
+    public Action[] Picks => new Action[] { choose.Sunflower, choose.OneShooter, choose.Stone, choose.FireShooter, choose.PotatoMine,
+        choose.TwinSunflower, choose.TwoShooter, choose.InfiNut, choose.ThreeShooter, choose.KernelPult, choose.Gun, choose.Boom,
+        choose.ShootSky, choose.BoomAround };
+
     public static void Load()
     {
         var s = Current = new PlayScene();

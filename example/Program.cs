@@ -45,8 +45,7 @@ public static class Program
         Host.RunUntil(() => s.choose.gameObject.activeSelf, 5);
         Say("the camera has shown the zombies; the choose panel opens");
         var open = Enumerable.Range(0, 14).Where(i => s.choose.pnFruiStart[i].GetComponent<UnityEngine.UI.Image>().raycastTarget).ToList();
-        var picks = new Action[] { s.choose.Sunflower, s.choose.OneShooter, s.choose.Stone, s.choose.FireShooter, s.choose.PotatoMine, s.choose.TwinSunflower,
-            s.choose.TwoShooter, s.choose.InfiNut, s.choose.ThreeShooter, s.choose.KernelPult, s.choose.Gun, s.choose.Boom, s.choose.ShootSky, s.choose.BoomAround };
+        var picks = s.Picks;
         foreach (int i in open.Take(6))
         {
             Player.Click(s.choose.pnFruiStart[i].transform, picks[i]);
@@ -73,7 +72,7 @@ public static class Program
             {
                 Host.Run(1);
                 var unlocked = PlayScene.PanelNames.Where(n => PlayerPrefs.GetInt(n) != 0);
-                Say($"level won: {killed} zombies killed, coins {s.power.txtCoin.text}, unlocked: {string.Join(", ", unlocked)}");
+                Say($"level won: {killed} zombies killed, coins {s.power.txtCoin.text}, unlocked: {(unlocked.Any() ? string.Join(", ", unlocked) : "nothing new")}");
                 return true;
             }
             if (s.gameOver.gameObject.activeSelf) { Say("a zombie reached the house: game over"); return false; }

@@ -63,25 +63,35 @@ namespace UnityEngine
             building = true;
             try { builders[index](); }
             finally { building = false; }
-            foreach (var g in ActiveObjects().ToList()) Activated(g, false);
+            foreach (var g in ActiveObjects()) Activated(g, false);
         }
 
+        /// <summary>Counts changes to which objects are active, so the list below is made again only after one.</summary>
+        internal static int version;
+        static int listed = -1;
+        static List<GameObject> active = new List<GameObject>();
+
         /// <summary>Every object active in the hierarchy, parents before children.</summary>
-        internal static IEnumerable<GameObject> ActiveObjects()
+        internal static List<GameObject> ActiveObjects()
         {
+            if (listed == version) return active;
+            active = new List<GameObject>();
             var stack = new Stack<Transform>(objects.Where(g => !g.destroyed && g.transform.parent is null && g.activeSelf).Select(g => g.transform).Reverse());
             while (stack.Count > 0)
             {
                 var t = stack.Pop();
-                yield return t.gameObject;
+                active.Add(t.gameObject);
                 for (int i = t.children.Count - 1; i >= 0; i--) if (t.children[i].gameObject.activeSelf) stack.Push(t.children[i]);
             }
+            listed = version;
+            return active;
         }
 
         static IEnumerable<T> Active<T>() => ActiveObjects().SelectMany(g => g.components.OfType<T>()).ToList();
 
         internal static void Activated(GameObject g, bool subtree = true)
         {
+            version++;
             if (building) return;
             foreach (var t in subtree ? g.transform.SelfAndDescendants().Where(t => t.gameObject.activeInHierarchy) : new[] { g.transform })
                 foreach (var c in t.gameObject.components.ToList())
@@ -93,6 +103,7 @@ namespace UnityEngine
 
         internal static void Deactivated(GameObject g)
         {
+            version++;
             var gone = new HashSet<GameObject>(g.transform.SelfAndDescendants().Select(t => t.gameObject));
             foreach (var c in coroutines) if (gone.Contains(c.owner.gameObject)) c.done = true;
         }
@@ -165,6 +176,7 @@ namespace UnityEngine
                 {
                     c.destroyed = true;
                     c.gameObject.components.Remove(c);
+                    version++;
                     coroutines.ForEach(r => r.done |= r.owner == c);
                 }
             }
@@ -176,6 +188,7 @@ namespace UnityEngine
         static void Kill(GameObject g)
         {
             if (g.destroyed) return;
+            version++;
             g.transform.parent?.children.Remove(g.transform);
             foreach (var t in g.transform.SelfAndDescendants().ToList())
             {

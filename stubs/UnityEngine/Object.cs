@@ -79,6 +79,7 @@ namespace UnityEngine
 
         internal Component AttachComponent(Component c)
         {
+            Engine.version++;
             c.gameObjectHere = this;
             c.name = name;
             if (c is Transform) components.Insert(0, c); else components.Add(c);
@@ -179,6 +180,7 @@ namespace UnityEngine
             Quaternion rot = rotation;
             bool was = gameObject.activeInHierarchy;
             parentHere?.children.Remove(this);
+            Engine.version++;
             parentHere = p;
             p?.children.Add(this);
             if (worldPositionStays) { position = pos; rotation = rot; }
@@ -250,6 +252,7 @@ namespace UnityEngine
             var source = original is Component c ? c.gameObject : (GameObject)original;
             var map = new Dictionary<Object, Object>();
             var root = Clone(source.transform, null, map);
+            Engine.version++;
             foreach (var pair in map) if (pair.Key is Component from) CopyFields(from, (Component)pair.Value, map);
             root.name = source.name + "(Clone)";
             root.transform.localPosition = place?.position ?? source.transform.position;

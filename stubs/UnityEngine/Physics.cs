@@ -89,10 +89,11 @@ namespace UnityEngine
             }
             var boxes = Boxes(~0);
             var areas = boxes.Select(b => b.Box()).ToList();
+            var bodies = boxes.Select(HasBody).ToList();
             var now = new HashSet<(BoxCollider2D, BoxCollider2D)>();
             for (int i = 0; i < boxes.Count; i++)
                 for (int j = i + 1; j < boxes.Count; j++)
-                    if (boxes[i].gameObject != boxes[j].gameObject && (HasBody(boxes[i]) || HasBody(boxes[j])) && Overlap(areas[i], areas[j]))
+                    if ((bodies[i] || bodies[j]) && boxes[i].gameObject != boxes[j].gameObject && Overlap(areas[i], areas[j]))
                         now.Add((boxes[i], boxes[j]));
             foreach (var (a, b) in now)
             {
