@@ -28,6 +28,7 @@ public abstract class PlayTest : SceneTest
         }
         Player.Click(s.choose.btnLetPlay, s.choose.LetsGo);
         Assert.True(Host.RunUntil(() => !s.choose.gameObject.activeSelf, 8));
+        Host.Step();
     }
 
     /// <summary>The bar's copy of a shop panel.</summary>
