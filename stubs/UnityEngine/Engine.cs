@@ -143,13 +143,13 @@ namespace UnityEngine
             unscaledTime += Host.FrameTime;
             deltaTime = Host.FrameTime * timeScale;
             time += deltaTime;
+            foreach (var b in Active<MonoBehaviour>())
+                if (b.isActiveAndEnabled && !b.started) { b.started = true; b.Send("Start"); }
             if (timeScale > 0)
             {
                 foreach (var b in Active<MonoBehaviour>()) if (b.isActiveAndEnabled && b.started) b.Send("FixedUpdate");
                 Physics2D.Simulate(deltaTime);
             }
-            foreach (var b in Active<MonoBehaviour>())
-                if (b.isActiveAndEnabled && !b.started) { b.started = true; b.Send("Start"); }
             foreach (var b in Active<MonoBehaviour>()) if (b.isActiveAndEnabled && b.started) b.Send("Update");
             foreach (var c in coroutines.ToList())
             {
