@@ -43,6 +43,7 @@ public class ExplosionBoomRow : GeneralHelp {
 			Destroy (fireBurn);
 		}
 		// The slot is freed only after the sweep, so the tile stays occupied while the blast runs.
+		canvasController.ChangeNumbCanDrag (1);
 		DragHelp.markSlot.Remove (row + col * SlotManager.NUMB_ROW);
 		Destroy (gameObject);
 	}

@@ -43,6 +43,7 @@ public class Potato : GeneralHelp {
 			effect.GetComponent<AudioSource>().Play();
 		}
 		canvasController.ChangeNumbCanDrag (1);
+		DragHelp.markSlot.Remove (row + col * SlotManager.NUMB_ROW);
 		// Destroy takes effect at the end of the frame, so the damage loop below still runs.
 		Destroy (gameObject);
 		// Only zombies whose row and column both equal this unit's take damage.
