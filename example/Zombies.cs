@@ -28,6 +28,13 @@ public static class Zombies
         g.Add<AudioSource>();
         var anim = g.Add<Animator>();
         var root = Make("root", g.transform);
+        if (type == TypeZombie.ZombieWorker)
+        {
+            var shield = Part("shield", g.transform, 0, "Shield");
+            shield.transform.localPosition = new Vector3(-0.4f, 0, 0);
+            shield.Box(0.2f, 0.9f, 0, 0.45f);
+            shield.Add<Shield>().sprites = new[] { new Sprite(), new Sprite(), new Sprite(), new Sprite() };
+        }
         Part("shadow", g.transform, 0);
         var body = Part("body", root.transform, 0.5f);
         var head = Part("head", root.transform, 1);

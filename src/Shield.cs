@@ -14,6 +14,7 @@ public class Shield : MonoBehaviour, IlifeZombie
     private void Start()
     {
         spriteShield = gameObject.GetComponent<SpriteRenderer>();
+        row = transform.parent.GetComponent<GeneralZombie>().GetRow();
 
     }
     /// <summary>
