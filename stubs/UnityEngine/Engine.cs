@@ -124,15 +124,10 @@ namespace UnityEngine
                 if (c.done || !c.routine.MoveNext()) { c.done = true; return; }
             }
             catch (Exception e) { c.done = true; Report(e); return; }
-            switch (c.routine.Current)
+            if (c.routine.Current is WaitForSeconds w)
             {
-                case WaitForSeconds w:
-                    float until = time + w.seconds;
-                    c.wait = () => time >= until;
-                    break;
-                case Coroutine inner:
-                    c.wait = () => inner.done;
-                    break;
+                float until = time + w.seconds;
+                c.wait = () => time >= until;
             }
         }
 

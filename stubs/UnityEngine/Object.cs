@@ -19,9 +19,7 @@ namespace UnityEngine
         public override bool Equals(object o) => ReferenceEquals(this, o);
         public override int GetHashCode() => base.GetHashCode();
 
-        public static Object Instantiate(Object original) => Copier.Copy(original, null);
         public static T Instantiate<T>(T original) where T : Object => (T)Copier.Copy(original, null);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Copier.Copy(original, (position, rotation));
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Copier.Copy(original, (position, rotation));
 
         /// <summary>Removes the object at the end of the frame, or after t seconds of game time.</summary>
@@ -139,7 +137,6 @@ namespace UnityEngine
         }
 
         public void StopCoroutine(IEnumerator routine) { foreach (var c in Engine.coroutines.Where(c => c.routine == routine)) c.done = true; }
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
         public void StopAllCoroutines() { foreach (var c in Engine.coroutines.Where(c => c.owner == this)) c.done = true; }
 
         public static void print(object message) => Console.WriteLine(message);

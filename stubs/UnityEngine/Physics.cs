@@ -44,7 +44,6 @@ namespace UnityEngine
     {
         public Collider2D collider;
         public float distance;
-        public Vector2 point;
     }
 
     public struct Ray { }
@@ -118,7 +117,7 @@ namespace UnityEngine
                 var (min, max) = b.Box();
                 float enter = 0, exit = d == Vector2.zero ? 0 : distance;
                 if (!Slab(origin.x, d.x, min.x, max.x, ref enter, ref exit) || !Slab(origin.y, d.y, min.y, max.y, ref enter, ref exit)) continue;
-                hits.Add(new RaycastHit2D { collider = b, distance = enter, point = origin + d * enter });
+                hits.Add(new RaycastHit2D { collider = b, distance = enter });
             }
             return hits.OrderBy(h => h.distance).ToArray();
         }

@@ -21,10 +21,9 @@ public class ChooseTests : PlayTest
     public void AnUnlockedHelperCanBeChosenOnTheNextLevel()
     {
         PlayerPrefs.SetInt("Gun", 1);
-        Load(3);
-        Host.RunUntil(() => PlayScene.Current.choose.gameObject.activeSelf, 3);
-        Assert.True(PlayScene.Current.choose.pnFruiStart[10].GetComponent<Image>().raycastTarget);
-        Assert.Equal(3, PlayScene.Current.choose.GetNumFruitOpen());
+        Reopen();
+        Assert.True(s.choose.pnFruiStart[10].GetComponent<Image>().raycastTarget);
+        Assert.Equal(3, s.choose.GetNumFruitOpen());
     }
 
     [Fact]

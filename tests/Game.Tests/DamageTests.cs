@@ -78,9 +78,7 @@ public class DamageTests : PlayTest
     public void AShieldTakesTheShotsOfItsRowChangesEveryTenAndGoesAtFifty()
     {
         PlayerPrefs.SetInt("Gun", 1);
-        Load(3);
-        s = PlayScene.Current;
-        Host.RunUntil(() => s.choose.gameObject.activeSelf, 3);
+        Reopen();
         StartPlaying(10, 0, 1);
         Plant(10, 3, 0);
         var worker = Zombie(TypeZombie.ZombieWorker, 3, 3);

@@ -4,13 +4,7 @@ using Xunit;
 
 public class HelperTests : PlayTest
 {
-    public HelperTests()
-    {
-        foreach (var name in PlayScene.PanelNames) PlayerPrefs.SetInt(name, 1);
-        Load(3);
-        s = PlayScene.Current;
-        Host.RunUntil(() => s.choose.gameObject.activeSelf, 3);
-    }
+    public HelperTests() : base(allOpen: true) { }
 
     int Shots(GameObject helper) => helper.GetComponent<AudioSource>().playCount;
 
@@ -138,9 +132,7 @@ public class HelperTests : PlayTest
     public void ARowBombSweepsItsRowFromItsColumnAndGivesItsDragBack()
     {
         PlayerPrefs.SetInt("Level", 5);
-        Load(3);
-        s = PlayScene.Current;
-        Host.RunUntil(() => s.choose.gameObject.activeSelf, 3);
+        Reopen();
         StartPlaying(11);
         Ready(11);
         var behind = Zombie(TypeZombie.Zombie2_1, 3, PlayScene.ColX(1));

@@ -8,9 +8,18 @@ public abstract class PlayTest : SceneTest
 {
     protected PlayScene s;
 
-    protected PlayTest(int level = 0)
+    /// <param name="level">the saved level</param>
+    /// <param name="allOpen">every helper unlocked</param>
+    protected PlayTest(int level = 0, bool allOpen = false)
     {
         PlayerPrefs.SetInt("Level", level);
+        if (allOpen) foreach (var name in PlayScene.PanelNames) PlayerPrefs.SetInt(name, 1);
+        Reopen();
+    }
+
+    /// <summary>Loads the play scene again, with what is saved now, up to the choose panel.</summary>
+    protected void Reopen()
+    {
         Load(3);
         s = PlayScene.Current;
         Assert.True(Host.RunUntil(() => s.choose.gameObject.activeSelf, 3));

@@ -35,9 +35,7 @@ public class WaveAndSunTests : PlayTest
     public void TheProgressBarDropsAfterEachWave()
     {
         PlayerPrefs.SetInt("Level", 3);
-        Load(3);
-        s = PlayScene.Current;
-        Host.RunUntil(() => s.choose.gameObject.activeSelf, 3);
+        Reopen();
         StartPlaying();
         int waves = s.managerZombie.GetLevel().lsWave.Count;
         Host.Run(25.1f);
@@ -74,9 +72,7 @@ public class WaveAndSunTests : PlayTest
     public void SunflowersMakeOneSunAHeadAndTwinSunflowersTwo()
     {
         PlayerPrefs.SetInt("TwinSunflower", 1);
-        Load(3);
-        s = PlayScene.Current;
-        Host.RunUntil(() => s.choose.gameObject.activeSelf, 3);
+        Reopen();
         StartPlaying(0, 1, 5);
         Plant(0, 0, 0);
         Plant(5, 4, 0);

@@ -4,14 +4,7 @@ using Xunit;
 
 public class ZombieTests : PlayTest
 {
-    public ZombieTests() : base(5)
-    {
-        foreach (var name in PlayScene.PanelNames) PlayerPrefs.SetInt(name, 1);
-        Load(3);
-        s = PlayScene.Current;
-        Host.RunUntil(() => s.choose.gameObject.activeSelf, 3);
-        StartPlaying(0, 1, 2, 4);
-    }
+    public ZombieTests() : base(5, allOpen: true) => StartPlaying(0, 1, 2, 4);
 
     bool Planted(int row, int col) => DragHelp.markSlot.ContainsKey(row + col * SlotManager.NUMB_ROW);
 
