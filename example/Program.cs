@@ -93,7 +93,7 @@ public static class Program
             if (frame % 25 == 0)
             {
                 var rows = s.managerZombie.GetListZombie().Select(z => z.GetComponent<GeneralZombie>().GetRow()).Distinct();
-                foreach (int row in rows.Where(r => !DragHelp.markSlot.ContainsKey(r + 1 * 5)))
+                foreach (int row in rows.Where(r => !DragHelp.markSlot.ContainsKey(r + 1 * SlotManager.NUMB_ROW)))
                     if (Plant(bar, 1, row, 1)) { Say($"planted a OneShooter in row {row}"); break; }
                 if (flowers < 4 && s.canvas.sunflower >= 100 && Plant(bar, 0, flowers, 0)) Say($"planted a Sunflower in row {flowers++}");
             }
@@ -109,6 +109,6 @@ public static class Program
     static bool Plant(GameObject[] bar, int shop, int row, int col)
     {
         var button = bar.FirstOrDefault(b => b != null && b.name.StartsWith(PlayScene.PanelNames[shop]));
-        return button != null && Player.Drag(button, new Vector2(PlayScene.ColX(col), PlayScene.RowY(row))) && DragHelp.markSlot.ContainsKey(row + col * 5);
+        return button != null && Player.Drag(button, new Vector2(PlayScene.ColX(col), PlayScene.RowY(row))) && DragHelp.markSlot.ContainsKey(row + col * SlotManager.NUMB_ROW);
     }
 }
