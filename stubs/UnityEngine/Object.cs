@@ -37,14 +37,15 @@ namespace UnityEngine
         [NonSerialized] Transform transformHere;
         internal bool active = true;
 
-        public GameObject(string name = "GameObject")
+        public GameObject(string name = "GameObject") : this(name, true) { }
+
+        /// <summary>Without its Transform, the object has no components yet: a copy gets them from its original.</summary>
+        internal GameObject(string name, bool withTransform)
         {
             this.name = name;
-            transformHere = (Transform)AttachComponent(new Transform());
             Engine.objects.Add(this);
+            if (withTransform) AttachComponent(new Transform());
         }
-
-        internal GameObject(string name, bool register) { this.name = name; if (register) Engine.objects.Add(this); }
 
         public Transform transform => transformHere;
         public GameObject gameObject => this;
@@ -80,8 +81,8 @@ namespace UnityEngine
             Engine.version++;
             c.gameObjectHere = this;
             c.name = name;
-            if (c is Transform) components.Insert(0, c); else components.Add(c);
-            if (c is Transform tr) transformHere = tr;
+            if (c is Transform tr) { components.Insert(0, c); transformHere = tr; }
+            else components.Add(c);
             return c;
         }
 
@@ -261,7 +262,7 @@ namespace UnityEngine
         static GameObject Clone(Transform t, Transform parent, Dictionary<Object, Object> map)
         {
             var from = t.gameObject;
-            var g = new GameObject(from.name, true) { tag = from.tag, layer = from.layer, active = from.active };
+            var g = new GameObject(from.name, false) { tag = from.tag, layer = from.layer, active = from.active };
             map[from] = g;
             foreach (var c in from.components) map[c] = g.AttachComponent((Component)Activator.CreateInstance(c.GetType(), true));
             g.transform.parentHere = parent;
