@@ -9,9 +9,8 @@ public class MenuScene
     public Menu menu;
     public PnSetting setting;
     public PnExit exit;
-    public GameObject fade, thankYou, btnPlay, btnSetting, btnExit;
+    public GameObject fade, thankYou, btnPlay;
     public Image btnAudio;
-    public Earthquake earthquake;
     public ChangeAnimationDemo demo;
     public Sprite mute = new Sprite(), normal = new Sprite(), soundOn = new Sprite(), soundOff = new Sprite(), musicOn = new Sprite(), musicOff = new Sprite();
 
@@ -32,10 +31,9 @@ public class MenuScene
         var play = Make("PlayHolder", canvas, ui: true);
         var shadow = Make("shadow", play.transform, ui: true);
         s.btnPlay = Button("btnPlay", play.transform).gameObject;
-        s.earthquake = s.btnPlay.Add<Earthquake>();
-        s.earthquake.tranShadow = shadow.transform;
-        s.btnSetting = Button("btnSetting", canvas).gameObject;
-        s.btnExit = Button("btnExit", canvas).gameObject;
+        s.btnPlay.Add<Earthquake>().tranShadow = shadow.transform;
+        Button("btnSetting", canvas);
+        Button("btnExit", canvas);
         s.btnAudio = Button("btnAudio", canvas).image;
         s.btnAudio.sprite = s.normal;
 
