@@ -48,7 +48,7 @@ public static class Prefabs
             var g = s.helperPrefabs[i] = Make(PlayScene.PanelNames[i], h, tag: "Fruit");
             g.layer = fruit;
             g.Sprite();
-            g.Box(0.8f, 1.04f, 0, 0.52f, enabled: false);
+            g.Box(0.8f, 0.97f, 0, 0.535f, enabled: false);
             g.Add<Animator>();
             g.Add<AudioSource>();
             Make("body", g.transform, 0, 0.5f).Sprite();
@@ -80,7 +80,7 @@ public static class Prefabs
         sun.Add<Star>();
         var fire = Effect("fire", h, autoHide: false);
         fire.GetComponent<ParticleSystem>().playOnAwake = false;
-        var kernel = Bullet("bulletKernel", 0.3f, 1.8f);
+        var kernel = Bullet("bulletKernel", 0.5f, 2f);
         var bk = kernel.Add<BulletKenel>();
         (bk.pieceExplosion, bk.effect) = (Effect("pieces", kernel.transform), Effect("splash", kernel.transform));
         var boom = Bullet("bulletGun", 0.3f, 0);

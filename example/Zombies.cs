@@ -23,7 +23,7 @@ public static class Zombies
         int i = (int)type;
         var g = Make(type.ToString(), s.holder.transform, 7 + i % 3 * 0.8f, PlayScene.FeetY(i % 5), "Zombie");
         g.layer = LayerMask.NameToLayer("Zombie");
-        g.Box(0.4f, 0.2f, 0, 1.15f);
+        g.Box(0.4f, 0.1f, 0, 1.09f);
         g.Box(0.6f, 0.9f, 0, 0.45f);
         g.Add<AudioSource>();
         var anim = g.Add<Animator>();

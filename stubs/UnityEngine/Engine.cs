@@ -101,11 +101,13 @@ namespace UnityEngine
                 }
         }
 
+        /// <summary>What goes inactive stops its coroutines, and its 2D bodies come back at rest.</summary>
         internal static void Deactivated(GameObject g)
         {
             version++;
             var gone = new HashSet<GameObject>(g.transform.SelfAndDescendants().Select(t => t.gameObject));
             foreach (var c in coroutines) if (gone.Contains(c.owner.gameObject)) c.done = true;
+            foreach (var body in gone.SelectMany(o => o.components.OfType<Rigidbody2D>())) body.velocity = Vector2.zero;
         }
 
         internal static void Awake(Component c)

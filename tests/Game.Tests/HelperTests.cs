@@ -17,7 +17,13 @@ public class HelperTests : PlayTest
         Host.Run(3);
         Assert.Equal(0, Shots(one));
         var zombie = Zombie(TypeZombie.Zombie4, 2, 3);
-        Host.Run(10);
+        var speeds = new System.Collections.Generic.List<float>();
+        for (int i = 0; i < 500; i++)
+        {
+            Host.Step();
+            speeds.AddRange(s.managerBullet.parentPrefabs.GetComponentsInChildren<BulletRubber>().Where(b => b.gameObject.activeSelf).Select(b => b.GetComponent<Rigidbody2D>().velocity.x));
+        }
+        Assert.Single(speeds.Distinct());
         Assert.InRange(Shots(one), 4, 5);
         Assert.InRange(zombie.Life(), 3, 5);
         Assert.Equal(0, Shots(three));
@@ -27,7 +33,7 @@ public class HelperTests : PlayTest
         other.SetActive(true);
         other.GetComponent<GeneralZombie>().SetModeZombie(ModeZombie.Play);
         Host.Run(4);
-        Assert.Equal(3, target.Life() - 3 * (Shots(three) - 1));
+        Assert.True(Host.RunUntil(() => target.Life() == 3 * Shots(three), 1.5f));
         Assert.Equal(0, other.GetComponent<GeneralZombie>().Life());
     }
 
@@ -81,11 +87,14 @@ public class HelperTests : PlayTest
     {
         StartPlaying(9);
         var helper = Plant(9, 2, 0);
-        var zombie = Zombie(TypeZombie.Zombie4, 2, 2);
-        Assert.True(Host.RunUntil(() => zombie.Life() == 1, 4));
+        var far = Zombie(TypeZombie.Zombie4, 2, PlayScene.ColX(5));
+        Assert.True(Host.RunUntil(() => far.Life() == 1, 2));
+        Assert.True(Host.RunUntil(() => far.Life() == 2, 3));
+        var near = Zombie(TypeZombie.Zombie4, 2, PlayScene.ColX(3));
+        Assert.True(Host.RunUntil(() => near.Life() == 1, 3));
         BulletKenel shot = null;
         Assert.True(Host.RunUntil(() => (shot = helper.GetComponentsInChildren<BulletKenel>().FirstOrDefault()) != null, 3));
-        zombie.GetComponent<IlifeZombie>().SetLife(54);
+        foreach (var zombie in new[] { far, near }) zombie.GetComponent<IlifeZombie>().SetLife(55 - zombie.Life());
         Host.Run(0.1f);
         Assert.False(shot.gameObject.activeSelf);
         Assert.True(shot.pieceExplosion.activeSelf);
@@ -120,7 +129,9 @@ public class HelperTests : PlayTest
     {
         StartPlaying(4);
         Plant(4, 1, 3);
+        Zombie(TypeZombie.Zombie2_1, 2, PlayScene.ColX(3));
         Host.Run(1);
+        Assert.True(DragHelp.markSlot.ContainsKey(1 + 3 * SlotManager.NUMB_ROW));
         var zombie = Zombie(TypeZombie.Zombie2_1, 1, PlayScene.ColX(3) + 0.8f);
         Assert.True(Host.RunUntil(() => !zombie.IsLive(), 3));
         Assert.False(DragHelp.markSlot.ContainsKey(1 + 3 * SlotManager.NUMB_ROW));
