@@ -196,10 +196,11 @@ public abstract class GeneralHelp : MonoBehaviour {
 
 
 		//reduce
-		canvasController.ChangeNumbCanDrag(1);
-
-
-		DragHelp.markSlot.Remove(row + col * SlotManager.NUMB_ROW);
+		if (!isChangeNumberDrag) {
+			isChangeNumberDrag = true;
+			canvasController.ChangeNumbCanDrag(1);
+			DragHelp.markSlot.Remove(row + col * SlotManager.NUMB_ROW);
+		}
 		yield return new WaitForSeconds(1.5f);
 
 		for (int i = 0; i < body.Count; i++) {

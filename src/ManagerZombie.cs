@@ -23,6 +23,7 @@ public class ManagerZombie : MonoBehaviour
 	private int numZombieInThisWave;
 	
 	private int waveCurrent;
+	private int waveSpawned;
 
 	/// <summary>
 	/// Each row of this table is an order over the five spawn rows 0..4; five zombies in a row use
@@ -96,8 +97,6 @@ public class ManagerZombie : MonoBehaviour
 		{
 			waves = level.lsWave[i];
 			StartCoroutine( SpawnZombie(waves));
-			// Counted when a wave starts, not when it ends, so after the last wave starts
-			// RemoveZombie can end the level on an empty list.
 			waveCurrent++;
 			
 			// Fill target after this wave; with 4 waves the bar drops to 0.75, 0.5, 0.25 and 0.
@@ -141,6 +140,8 @@ public class ManagerZombie : MonoBehaviour
 			GameObject goZombie = Instantiate( preZombie[ zombieCanSpawns[indexZombie] ] , posSpawn[ row[countRandomRowStand] ].transform.position 
 			                              , Quaternion.identity ) as GameObject;
 			lsZombies.Add( goZombie );
+			// The wave has come in full once its last zombie is out.
+			if( zombieCanSpawns.Count == 1 ) waveSpawned++;
 
 			GeneralZombie generalZombie = goZombie.GetComponent<GeneralZombie>();
             generalZombie.SetModeZombie( ModeZombie.Play );
@@ -211,8 +212,8 @@ public class ManagerZombie : MonoBehaviour
 	public void RemoveZombie( GameObject zombieRemove )
 	{
 		lsZombies.Remove( zombieRemove );
-		// The level ends only when the list is empty and every wave has started.
-		if( lsZombies.Count == 0  && waveCurrent == level.lsWave.Count)
+		// The level ends only when the list is empty and every wave has come in full.
+		if( lsZombies.Count == 0  && waveSpawned == level.lsWave.Count)
 		{
 			StartCoroutine( ShowPnFinish() );
 		}

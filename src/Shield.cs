@@ -18,8 +18,8 @@ public class Shield : MonoBehaviour, IlifeZombie
 
     }
     /// <summary>
-    /// Unlike the enemies, damage here is added in one step and the switch matches exact totals.
-    /// For example, going from 8 to 12 skips the sprite set at 10.
+    /// Unlike the enemies, damage here is added in one step and the sprites match exact totals.
+    /// For example, going from 8 to 12 skips the sprite set at 10; any total from 50 on destroys it.
     /// </summary>
     public void SetLife(int lifeDie)
     {
@@ -38,7 +38,7 @@ public class Shield : MonoBehaviour, IlifeZombie
             case 40:
                 spriteShield.sprite = sprites[3];
                 break;
-            case 50:
+            case >= 50:
                 Destroy(gameObject);
                 break;
         }

@@ -77,5 +77,6 @@ public class ZombieDare : GeneralZombie,IlifeZombie
         yield return new WaitForSeconds(0.2f);
         GameObject effect = poolEffectManager.GetEffect(TypeEffect.ExplosionHelperDare);
         effect.transform.position = position;
+        effect.SetActive(true);
     }
 }

@@ -92,7 +92,7 @@ public class DamageTests : PlayTest
 
         shield.SetLife(2);
         Assert.Same(shield.sprites[0], sprite.sprite);
-        shield.SetLife(40);
+        shield.SetLife(44);
         Host.Step();
         Assert.True(shield == null);
     }

@@ -32,6 +32,21 @@ public class WaveAndSunTests : PlayTest
     }
 
     [Fact]
+    public void TheLevelIsWonOnlyOnceEveryZombieOfItsWavesHasCome()
+    {
+        StartPlaying();
+        var zombies = s.managerZombie.GetListZombie();
+        Assert.True(Host.RunUntil(() => zombies.Count == 1, 26));
+        Host.Step();
+        zombies[0].GetComponent<IlifeZombie>().SetLife(100);
+        Assert.True(Host.RunUntil(() => zombies.Count == 1, 8.2f));
+        Assert.False(s.nextLevel.gameObject.activeSelf);
+        Host.Step();
+        zombies[0].GetComponent<IlifeZombie>().SetLife(100);
+        Assert.True(Host.RunUntil(() => s.nextLevel.gameObject.activeSelf, 2.1f));
+    }
+
+    [Fact]
     public void TheProgressBarDropsAfterEachWave()
     {
         PlayerPrefs.SetInt("Level", 3);

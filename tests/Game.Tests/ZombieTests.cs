@@ -105,8 +105,12 @@ public class ZombieTests : PlayTest
         Assert.Equal(Color.black, body.GetComponent<SpriteRenderer>().color);
         Assert.Null(body.parent);
         Assert.True(Host.RunUntil(() => near == null, 5));
+        Assert.Equal(5, s.canvas.GetNumCanDrag());
         Assert.False(Planted(1, 3) || Planted(2, 3));
         Assert.True(far != null && Planted(4, 3));
+        Zombie(TypeZombie.ZombieDare, 4, PlayScene.ColX(4) + 0.2f).GetComponent<IlifeZombie>().SetLife(10);
+        Host.Run(0.25f);
+        Assert.Contains(s.dynamic.transform.Cast<Transform>(), t => t.name.StartsWith("ExplosionHelperDare") && t.gameObject.activeSelf);
     }
 
     [Fact]
