@@ -28,7 +28,7 @@ public class MenuScene
         s.fade.Add<Image>();
         s.fade.Panel();
 
-        var play = Make("PlayHolder", canvas, ui: true);
+        var play = Make("PlayHolder", canvas, 0, -1, ui: true);
         var shadow = Make("shadow", play.transform, ui: true);
         s.btnPlay = Button("btnPlay", play.transform).gameObject;
         s.btnPlay.Add<Earthquake>().tranShadow = shadow.transform;

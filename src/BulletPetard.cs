@@ -40,10 +40,8 @@ public class BulletPetard : MonoBehaviour {
 	{
 		if( effectPetard == null)
 		{
-			// Particle list is cached on first use; the last index holds the root particle system.
-			effectPetard = new ParticleSystem[ transform.childCount + 1];
+			// Particle list is cached on first use; it holds the root's particle system and its children's.
 			effectPetard = transform.GetComponentsInChildren<ParticleSystem>();
-			effectPetard[ transform.childCount ] = gameObject.GetComponent<ParticleSystem>();
 		}
 
 		for (int i = 0; i < effectPetard.Length; i++) 

@@ -23,7 +23,7 @@ public class Earthquake : MonoBehaviour {
 
         tranBtnPlay = gameObject.transform;
 
-        posStart = tranBtnPlay.position;
+        posStart = tranBtnPlay.localPosition;
 
         StartCoroutine(Shake());
 	}

@@ -100,16 +100,16 @@ public abstract class GeneralZombie : MonoBehaviour {
 	/// <param name="coll"></param>
 	void OnTriggerStay2D(Collider2D coll)
 	{
-		if (this.tag == "Fruit")
+		if (coll.gameObject.tag == "Fruit")
 		{
 			GeneralHelp help = coll.gameObject.GetComponent<GeneralHelp>();
 			if (colliderButNotReadly)
 			{
 				if (help.startShoot && help.GetRow() == row)
 				{
-					// Needs the defender to sit more than 0.3 units to the right of the zombie
-					// before eating.
-					if (coll.transform.position.x - 0.3f > transform.position.x)
+					// Needs the defender to sit more than 0.3 units to the left of the zombie,
+					// ahead of it, before eating.
+					if (coll.transform.position.x + 0.3f < transform.position.x)
 					{
 						colliderButNotReadly = false;
 						this.gameObject.GetComponent<IWayZombieEat>().Eat(coll.gameObject);

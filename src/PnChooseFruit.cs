@@ -300,6 +300,8 @@ public class PnChooseFruit : MonoBehaviour {
 	}
 
 	private IEnumerator PanelGo(RectTransform recStart,RectTransform recTarget) {
+		// This runs at once inside StartCoroutine, just after this coroutine was added last.
+		IEnumerator cc = ienumPanelGos [ienumPanelGos.Count - 1];
 		// Lerping by deltaTime*4 slows near the target, so the loop stops within 0.05 and then
 		// snaps.
 		while (Vector3.Distance (recStart.position, recTarget.position) > 0.05f) {
@@ -307,12 +309,10 @@ public class PnChooseFruit : MonoBehaviour {
 			yield return 0;
 		}
 		recStart.position = recTarget.position;
-		// Coroutines are added in start order and finish in that order because they move at the
-		// same rate, so the first entry is the one ending.
+		// A panel that starts closer ends first, so each coroutine removes its own entry.
 		if (ienumPanelGos.Count == 1) {
             isPanelGoing = false;
 		}
-		IEnumerator cc = ienumPanelGos [0];
 		ienumPanelGos.Remove (cc);
 		StopCoroutine (cc);
 	}

@@ -124,6 +124,12 @@ public class RocketParent : MonoBehaviour {
                 rocketChilds[2].GetComponent<RocketChild>().SetUpStart(row + 1, zombieToRotate);
                 rocketChilds[2].SetActive(true);
             }
+            // The target may have gone during the spin; with no child to report back, it hides now.
+            if (numbRocketChildSpawn == 0)
+            {
+                fragment.transform.parent = null;
+                gameObject.SetActive(false);
+            }
         }
     }
 

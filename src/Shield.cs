@@ -18,24 +18,24 @@ public class Shield : MonoBehaviour, IlifeZombie
 
     }
     /// <summary>
-    /// Unlike the enemies, damage here is added in one step and the sprites match exact totals.
-    /// For example, going from 8 to 12 skips the sprite set at 10; any total from 50 on destroys it.
+    /// Unlike the enemies, damage here is added in one step, so each sprite covers a band of ten.
+    /// For example, going from 8 to 12 sets the sprite of 10; any total from 50 on destroys it.
     /// </summary>
     public void SetLife(int lifeDie)
     {
         lifeCurrent += lifeDie;
         switch (lifeCurrent)
         {
-            case 10:
+            case >= 10 and < 20:
                 spriteShield.sprite = sprites[0];
                 break;
-            case 20:
+            case >= 20 and < 30:
                 spriteShield.sprite = sprites[1];
                 break;
-            case 30:
+            case >= 30 and < 40:
                 spriteShield.sprite = sprites[2];
                 break;
-            case 40:
+            case >= 40 and < 50:
                 spriteShield.sprite = sprites[3];
                 break;
             case >= 50:

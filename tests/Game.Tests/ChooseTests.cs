@@ -54,6 +54,20 @@ public class ChooseTests : PlayTest
     }
 
     [Fact]
+    public void APanelThatArrivesFirstLeavesAnEarlierOneSlidingAndUnpickingOpen()
+    {
+        PlayerPrefs.SetInt("TwoShooter", 1);
+        Reopen();
+        Player.Click(s.choose.pnFruiStart[6].transform, Pick(6));
+        Player.Click(s.choose.pnFruiStart[0].transform, Pick(0));
+        Host.Run(3);
+        var bar = s.choose.GetFruitSpawn();
+        Assert.Equal(s.choose.pnFruitFinish[0].transform.position, bar[0].transform.position);
+        Player.Click(bar[1].transform, Pick(0));
+        Assert.True(s.choose.pnFruiStart[0].GetComponent<Image>().raycastTarget);
+    }
+
+    [Fact]
     public void LetsGoRunsTheCountdownThenPlayStarts()
     {
         Player.Click(s.choose.pnFruiStart[0].transform, Pick(0));

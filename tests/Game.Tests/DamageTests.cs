@@ -92,7 +92,9 @@ public class DamageTests : PlayTest
 
         shield.SetLife(2);
         Assert.Same(shield.sprites[0], sprite.sprite);
-        shield.SetLife(44);
+        shield.SetLife(13);
+        Assert.Same(shield.sprites[1], sprite.sprite);
+        shield.SetLife(31);
         Host.Step();
         Assert.True(shield == null);
     }

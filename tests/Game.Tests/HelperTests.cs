@@ -113,6 +113,21 @@ public class HelperTests : PlayTest
     }
 
     [Fact]
+    public void ARocketWhoseTargetDiesDuringItsSpinGoesBackToThePool()
+    {
+        StartPlaying(12);
+        Plant(12, 2, 1);
+        var zombie = Zombie(TypeZombie.Zombie4, 2, 3);
+        var pool = (System.Collections.Generic.IDictionary<TypeHelp, System.Collections.Generic.List<GameObject>>)typeof(ManagerBullet)
+            .GetField("bullets", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(s.managerBullet);
+        GameObject rocket = null;
+        Assert.True(Host.RunUntil(() => pool.ContainsKey(TypeHelp.ShootSky) && (rocket = pool[TypeHelp.ShootSky][0]).transform.eulerAngles.z != 0, 4));
+        zombie.GetComponent<IlifeZombie>().SetLife(InforItemHelp.MLZ_DEAD_IMMEDIATELY);
+        Host.Run(1);
+        Assert.False(rocket.activeSelf);
+    }
+
+    [Fact]
     public void LightningStrikesTheNearestZombieOfItsRowForOne()
     {
         StartPlaying(7);

@@ -32,6 +32,17 @@ public class ZombieTests : PlayTest
     }
 
     [Fact]
+    public void AZombieEatsAHelperAheadThatGetsReadyWhileTheyTouch()
+    {
+        var flower = Plant(0, 3, 5).GetComponent<GeneralHelp>();
+        flower.startShoot = false;
+        var zombie = Zombie(TypeZombie.Zombie1_1, 3, PlayScene.ColX(8));
+        Assert.True(Host.RunUntil(() => zombie.transform.position.x < flower.transform.position.x + 0.6f, 30));
+        flower.startShoot = true;
+        Assert.True(Host.RunUntil(() => zombie.GetComponent<Animator>().GetBool("eat"), 1));
+    }
+
+    [Fact]
     public void TheStrikingDoctorHitsHelpersInItsRowAndTheRowsBeside()
     {
         foreach (int row in new[] { 1, 2, 3 }) Plant(1, row, 4);
@@ -124,6 +135,11 @@ public class ZombieTests : PlayTest
         float x = petard.transform.position.x;
         Host.Run(4);
         Assert.Equal(x, petard.transform.position.x, 3);
+        BulletPetard shot = null;
+        Assert.True(Host.RunUntil(() => (shot = s.dynamic.GetComponentsInChildren<BulletPetard>().FirstOrDefault(b => b.GetComponent<ParticleSystem>().loop)) != null, 20));
+        Assert.All(shot.GetComponentsInChildren<ParticleSystem>(), p => Assert.True(p.loop));
+        Assert.True(Host.RunUntil(() => !shot.GetComponent<ParticleSystem>().loop, ConstanGame.TIME_TO_TRAVEL_PETARD + 0.1f));
+        Assert.All(shot.GetComponentsInChildren<ParticleSystem>(), p => Assert.False(p.loop));
         Assert.True(Host.RunUntil(() => helper.GetComponent<Stone>().spriteStone.sprite != Build.Blank || helper == null, 60));
 
         petard.GetComponent<IlifeZombie>().SetLife(1);
