@@ -132,8 +132,7 @@ public abstract class GeneralHelp : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Every 0.3 s, passes the time since the burning started to SetTimeEat, so the total keeps
-	/// growing.
+	/// Every 0.3 s, passes the time since the previous pass to SetTimeEat, as the eating zombies do.
 	/// </summary>
 	private IEnumerator CountDownTime()
 	{
@@ -141,6 +140,7 @@ public abstract class GeneralHelp : MonoBehaviour {
 		while (true) {
 			yield return new WaitForSeconds(0.3f);
 			SetTimeEat(Time.time - time);
+			time = Time.time;
 
 			//lost when zombie isdie or time count down
 			if (!zombieBurnFire.IsLive()) {

@@ -26,6 +26,7 @@ public class RocketChild : MonoBehaviour {
 		// If the target is gone or dead, the rocket bursts and disables its parent.
 		if(zombieToRotate == null || !zombieToRotate.GetComponent<GeneralZombie>().IsLive()) {
 			GameObject effectRocketFragment = poolEffectManager.GetEffect (TypeEffect.RocketFragment);
+			effectRocketFragment.transform.position = tranRocketChild.position;
 			effectRocketFragment.SetActive (true);
 			smoke.SetActive (false);
 			tranRocketChild.parent.GetComponent<RocketParent>().SetDiactiveParent();

@@ -44,7 +44,7 @@ public class Vehicle : MonoBehaviour {
         float speed = 10;
         while (tranVehicle.position != target)
         {
-            yield return new WaitForSeconds(0.05f);
+            yield return null;
             tranVehicle.position = Vector3.MoveTowards(tranVehicle.position, target, speed * Time.deltaTime);
         }
         Destroy(gameObject);

@@ -144,13 +144,16 @@ public class ZombiePetard : GeneralZombie , IlifeZombie
 
 	private IEnumerator Explosion()
 	{
+		// The helper shot at; another may become the target while the bullet flies.
+		GameObject fruitShot = fruitBeAttacking;
 		// Waits for the projectile flight time so the explosion lands when the bullet arrives.
 		yield return new WaitForSeconds( ConstanGame.TIME_TO_TRAVEL_PETARD );
+		if( fruitShot == null ) yield break;
 		animZombie.SetBool("eat", true);
 		effectPetard.GetComponent<BulletPetard>().EffectTurnOnOrOff( false );
 		GameObject effectExplosion = poolEffectManager.GetEffect( TypeEffect.ExploBulletPetard );
 		effectExplosion.SetActive( true );
-		effectExplosion.transform.position = fruitBeAttacking.transform.position + new Vector3(0 , 0.5f , 0 ) ;
-		fruitBeAttacking.GetComponent<GeneralHelp>().SetTimeEat( 4f );
+		effectExplosion.transform.position = fruitShot.transform.position + new Vector3(0 , 0.5f , 0 ) ;
+		fruitShot.GetComponent<GeneralHelp>().SetTimeEat( 4f );
 	}
 }
