@@ -8,7 +8,7 @@ public class CollGameover : MonoBehaviour {
 	/// </summary>
 	private void OnTriggerEnter2D(Collider2D coll) {
 		if (coll.gameObject.tag == "Zombie") {
-			canvasController.GetComponent<CanvasController> ().GameOver ();
+			canvasController.GameOver ();
 		}
 	}
 }

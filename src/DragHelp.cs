@@ -100,7 +100,7 @@ public class DragHelp : MonoBehaviour ,IBeginDragHandler, IDragHandler, IEndDrag
 		// numHelpCanDrag is read once here; OnDrag and OnEndDrag only act if it was non-zero, so
 		// no copy exists when it was zero.
 		if (numHelpCanDrag != 0) {
-			help = Instantiate(preHepl) as GameObject;
+			help = Instantiate(preHepl);
 			help.transform.parent = this._Dynamic;
 			tranHelp   = help.transform;
 
@@ -253,7 +253,7 @@ public class DragHelp : MonoBehaviour ,IBeginDragHandler, IDragHandler, IEndDrag
 			float fill = timeDrag - Time.time + timeStartCountDown;
 			if (fill  > 0)
 			{
-				imageCountDown.fillAmount = fill / (float)timeDrag;
+				imageCountDown.fillAmount = fill / timeDrag;
 			}
 			else 
 			{

@@ -28,7 +28,7 @@ public class DragShovel : MonoBehaviour , IBeginDragHandler, IDragHandler, IEndD
 		
 		// One shovel is made on the first drag and reused after that, shown again at the button.
 		if  ( shovel == null) {
-			shovel = Instantiate(preShovel) as GameObject;
+			shovel = Instantiate(preShovel);
 			tranShovel = shovel.transform;
 		} else {
 			shovel.SetActive(true);

@@ -87,7 +87,7 @@ public class EatByAttack : MonoBehaviour, IWayZombieEat {
 				{
 					// effect needs at least four entries; index 3 is the hit on a defender in the
 					// zombie's own column and row.
-					GameObject effectAttack = GameObject.Instantiate(effect[3], tranPositionAttack.position, Quaternion.identity) as GameObject;
+					GameObject effectAttack = GameObject.Instantiate(effect[3], tranPositionAttack.position, Quaternion.identity);
 					effectAttack.transform.parent = this.gameObject.transform;
 				}
 				// neu doi tuong dang an nam cach zombie 1 hoac 2 hang
@@ -96,7 +96,7 @@ public class EatByAttack : MonoBehaviour, IWayZombieEat {
 					if (rowHelper >= rowCheck - 1 && rowHelper <= rowCheck + 1)
 					{
 						//cong
-						GameObject effectAttack = GameObject.Instantiate(effect[indexEffect], tranPositionAttack.position, Quaternion.identity) as GameObject;
+						GameObject effectAttack = GameObject.Instantiate(effect[indexEffect], tranPositionAttack.position, Quaternion.identity);
 						effectAttack.transform.parent = this.gameObject.transform;
 					}
 				}

@@ -138,7 +138,7 @@ public class ManagerZombie : MonoBehaviour
 			}
 				
 			GameObject goZombie = Instantiate( preZombie[ zombieCanSpawns[indexZombie] ] , posSpawn[ row[countRandomRowStand] ].transform.position 
-			                              , Quaternion.identity ) as GameObject;
+			                              , Quaternion.identity );
 			lsZombies.Add( goZombie );
 			// The wave has come in full once its last zombie is out.
 			if( zombieCanSpawns.Count == 1 ) waveSpawned++;
@@ -185,7 +185,7 @@ public class ManagerZombie : MonoBehaviour
 		{
 			positionStand = posSpawn[rowStand].transform.position;
 		}
-		GameObject goZombie = Instantiate( preZombie[indexZombie] ,positionStand , Quaternion.identity ) as GameObject;
+		GameObject goZombie = Instantiate( preZombie[indexZombie] ,positionStand , Quaternion.identity );
 		// Returned inactive; the caller positions and activates it.
 		goZombie.SetActive( false );
 

@@ -202,7 +202,7 @@ public class PnChooseFruit : MonoBehaviour {
 	private void NotChooseHelp(int orderHelpInPnStart,int orderHelpInPnTarget) {
 		Image imgLetPlay = btnLetPlay.GetComponent<Image>();
 		imgLetPlay.raycastTarget = false;
-		txtLetPlay.GetComponent<Text> ().color = Color.black;
+		txtLetPlay.color = Color.black;
 		if (coroutineHightLightText != null) {
 			StopCoroutine (coroutineHightLightText);
 		}
@@ -251,14 +251,14 @@ public class PnChooseFruit : MonoBehaviour {
 		if (numbTargetSpawn == numFruitOpen-1) {
 			Image i = btnLetPlay.GetComponent<Image>();
 			i.raycastTarget = true;
-			txtLetPlay.GetComponent<Text> ().color = Color.white;
+			txtLetPlay.color = Color.white;
 			coroutineHightLightText = this.HightLightText ();
 			StartCoroutine (coroutineHightLightText);
 		}
 
 		// Only one preview exists at a time; the previous one is replaced.
 		Destroy (fruitSpawnShow);
-		fruitSpawnShow = (GameObject) Instantiate (fruitShow [orderHelpStart], goShown.transform.position-new Vector3(0,0.4f,0), Quaternion.identity);
+		fruitSpawnShow = Instantiate (fruitShow [orderHelpStart], goShown.transform.position-new Vector3(0,0.4f,0), Quaternion.identity);
 
 	    TypeHelp typeHelp = fruitSpawnShow.GetComponent<GeneralHelp>().typeHelp;
 	    Transform transHelp = fruitSpawnShow.transform;
@@ -273,7 +273,7 @@ public class PnChooseFruit : MonoBehaviour {
 		wasChose [orderHelpStart] = true;
 		//Move
 		GameObject target = pnFruitFinish [numbTargetSpawn];
-		GameObject start = (GameObject)Instantiate (pnFruiStart [orderHelpStart], pnFruiStart [orderHelpStart].transform.position, Quaternion.identity);
+		GameObject start = Instantiate (pnFruiStart [orderHelpStart], pnFruiStart [orderHelpStart].transform.position, Quaternion.identity);
 		pnFruitSpawn [numbTargetSpawn] = start;
 		dicOrderHelpTargetSpawn.Add (orderHelpStart, numbTargetSpawn);
 		numbTargetSpawn++;

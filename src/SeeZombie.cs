@@ -31,7 +31,7 @@ public class SeeZombie : MonoBehaviour {
             yield return 0;
         }
 
-        pnChooseFruit.gameObject.SetActive(true);
+        pnChooseFruit.SetActive(true);
     }
 
     public IEnumerator GoBack()
@@ -45,7 +45,7 @@ public class SeeZombie : MonoBehaviour {
             if (!isCalled && Vector3.Distance(tranCamera.position, targetPosition) < 0.2f)
             {
                 isCalled = true;
-                StartCoroutine(pnChooseFruit.gameObject.GetComponent<PnChooseFruit>().CountDown());
+                StartCoroutine(pnChooseFruit.GetComponent<PnChooseFruit>().CountDown());
             }
             tranCamera.position = Vector3.Lerp(tranCamera.position, targetPosition, Time.deltaTime * 2);
             yield return 0;

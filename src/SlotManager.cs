@@ -73,7 +73,7 @@ public class SlotManager : MonoBehaviour {
 	public GameObject[] GetSlotLayout()
 	{
 		// Takes column 0 of each row, giving the leftmost slot of every lane in row order.
-		GameObject[] goLayOut = new GameObject[(int) NUMB_ROW];
+		GameObject[] goLayOut = new GameObject[NUMB_ROW];
 		goLayOut[0] = row0[0];
 		goLayOut[1] = row1[0];
 		goLayOut[2] = row2[0];
