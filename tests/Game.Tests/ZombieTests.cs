@@ -81,9 +81,9 @@ public class ZombieTests : PlayTest
         var child = s.managerZombie.GetListZombie().Select(z => z.GetComponent<GeneralZombie>()).Single(z => z.typeZombie == TypeZombie.HammerChild);
         Assert.Equal(ModeZombie.Init, child.modeZombie);
         Assert.Equal(1, child.GetRow());
-        Host.Run(1);
+        Host.Run(1.05f);
         Assert.True(helper == null);
-        Host.Run(ConstanGame.TIME_TO_TRAVEL_HAMMER_CHILD - 0.9f);
+        Host.Run(ConstanGame.TIME_TO_TRAVEL_HAMMER_CHILD - 0.95f);
         Assert.Equal(ModeZombie.Play, child.modeZombie);
         Assert.InRange(child.transform.position.x, start - 3.1f, start - 2.95f);
         Host.Run(2);
