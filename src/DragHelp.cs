@@ -108,9 +108,6 @@ public class DragHelp : MonoBehaviour ,IBeginDragHandler, IDragHandler, IEndDrag
 			if (managerMusic.GetSound()) {
 				audioDragDrop[0].Play();
 			}
-
-		} else {
-
 		}
 	}
 

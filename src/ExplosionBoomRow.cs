@@ -28,7 +28,7 @@ public class ExplosionBoomRow : GeneralHelp {
 			effect.transform.position = rows [i].transform.position;
 			effect.SetActive (true);
 			// Iterating downward keeps indices valid if SetLife removes a zombie from the list.
-			for(int a = lsZombies.Count - 1; a >= 0; a--) {   //Change To Down
+			for(int a = lsZombies.Count - 1; a >= 0; a--) {
 				GeneralZombie generalZombie = lsZombies [a].GetComponent<GeneralZombie> ();
 				int rowZombie = generalZombie.GetRow ();
 				int colZombie = generalZombie.GetCol ();

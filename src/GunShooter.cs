@@ -34,8 +34,7 @@ public class GunShooter : GeneralHelp {
 			// Set before spawning so Update does not re-arm the animation during the cooldown.
 			isShooting = true;
 			animHelpShooter.SetBool("CanShoot", false);
-			GameObject bullet = null;
-			bullet = managerBullet.GetBullet(typeHelp);
+			GameObject bullet = managerBullet.GetBullet(typeHelp);
 			bullet.transform.position = tranStartShoot[0].position;
 			bullet.SetActive(true);
 			bullet.GetComponent<Boom>().SetRow(row);

@@ -105,73 +105,59 @@ public class PnChooseFruit : MonoBehaviour {
 	/// Each index must match the order of pnFruiStart, fruitShow and usesHelp.
 	/// </summary>
 	public void Sunflower() {
-		int index = 0;
-		Chose (index);
+		Chose (0);
 	}
 
 	public void OneShooter() {
-        int index = 1;
-        Chose (index);
+        Chose (1);
 	}
 
 	public void Stone() {
-		int index = 2;
-		Chose (index);
+		Chose (2);
 	}
 
 	public void FireShooter() {
-		int index = 3;
-		Chose (index);
+		Chose (3);
 	}
 
 	public void PotatoMine() {
-		int index = 4;
-		Chose (index);
+		Chose (4);
 	}
 
 	public void TwinSunflower() {
-		int index = 5;
-		Chose (index);
+		Chose (5);
 	}
 
 	public void TwoShooter() {
-        int index = 6;
-        Chose (index);
+        Chose (6);
 	}
 
 	public void InfiNut() {
-		int index = 7;
-		Chose (index);
+		Chose (7);
 	}
 
 	public void ThreeShooter() {
-        int index = 8;
-        Chose (index);
+        Chose (8);
 	}
 
 	public void KernelPult() {
-        int index = 9;
-		Chose (index);
+		Chose (9);
 	}
 
 	public void Gun() {
-        int index = 10;
-		Chose (index);
+		Chose (10);
 	}
 
 	public void Boom() {
-        int index = 11;
-        Chose (index);
+        Chose (11);
 	}
 
 	public void ShootSky() {
-        int index = 12;
-		Chose (index);
+		Chose (12);
 	}
 
 	public void BoomAround() {
-        int index = 13;
-        Chose (index);
+        Chose (13);
 	}
     #endregion
 

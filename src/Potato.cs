@@ -49,7 +49,7 @@ public class Potato : GeneralHelp {
 		// Only zombies whose row and column both equal this unit's take damage.
 		List<GameObject> lsZombies = managerZombie.GetListZombie ();
 		// The reverse loop tolerates removal from the list during SetLife.
-		for(int a = lsZombies.Count - 1; a >= 0; a--) {   //Change To Down
+		for(int a = lsZombies.Count - 1; a >= 0; a--) {
 			GeneralZombie generalZombie = lsZombies [a].GetComponent<GeneralZombie> ();
 			int rowZombie = generalZombie.GetRow ();
 			int colZombie = generalZombie.GetCol ();

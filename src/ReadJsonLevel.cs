@@ -12,7 +12,6 @@ public class ReadJsonLevel  {
 	/// <returns></returns>
 	public static Level Read(int levelIndex)
 	{
-		Level level = null;
 		// The asset must sit in a Resources folder and be named "Level" followed by the index, for
 		// example "Level3"; a missing file leaves textAsset null and the next line throws.
 		TextAsset textAsset = Resources.Load("Level" + levelIndex) as TextAsset;
@@ -25,8 +24,7 @@ public class ReadJsonLevel  {
 		List<Wave[]> waves = GetWaves(jsondata["waves"]);
 		int numbZombie = int.Parse(jsondata["num_help"].ToString());
 
-		level = new Level(typeZombie, waves, numbZombie);
-		return level;
+		return new Level(typeZombie, waves, numbZombie);
 	}
 
 	/// <summary>

@@ -102,8 +102,7 @@ public class RocketParent : MonoBehaviour {
 
             // A child is spawned only for a lane that has a target. The counter must match the
             // SetDiactiveParent calls, or the rocket never hides.
-            GameObject zombieToRotate = null;
-            zombieToRotate = raycastZombie.GetZombieNearest(posRayRowUp, row - 1);
+            GameObject zombieToRotate = raycastZombie.GetZombieNearest(posRayRowUp, row - 1);
             if (zombieToRotate != null)
             {
                 numbRocketChildSpawn++;
@@ -135,8 +134,7 @@ public class RocketParent : MonoBehaviour {
 
     GameObject FindZombieNearestIn3Row()
     {
-        GameObject zombieFound = null;
-        zombieFound = raycastZombie.GetZombieNearest(posRayRowCurrent, row);
+        GameObject zombieFound = raycastZombie.GetZombieNearest(posRayRowCurrent, row);
         if (zombieFound != null) return zombieFound;
         zombieFound = raycastZombie.GetZombieNearest(posRayRowUp, row-1);
         if (zombieFound != null) return zombieFound;

@@ -84,8 +84,7 @@ public class Transfiguration : MonoBehaviour
 				lsRowEmpty.Add( i );
 			}			
 		}
-		int rowSpawn = 0 ;
-		rowSpawn = lsRowEmpty[ Random.Range(0, lsRowEmpty.Count) ];
+		int rowSpawn = lsRowEmpty[ Random.Range(0, lsRowEmpty.Count) ];
 
 		// Removing the first choice ensures the two copies go to different rows.
 		lsRowEmpty.Remove( rowSpawn );
