@@ -69,7 +69,7 @@ public class ManagerZombie : MonoBehaviour
 
 		row = road[ Random.Range(0, road.Length) ];
 		functionSorder = new FunctionSorder();
-		indexOrder = new int[ 5 ];
+		indexOrder = new int[ SlotManager.NUMB_ROW ];
 	}
 
 	public Level GetLevel()

@@ -77,7 +77,7 @@ public class Transfiguration : MonoBehaviour
 
 		List<int> lsRowEmpty = new List<int>();
 		int rowZombieStand = GetComponent<GeneralZombie>().GetRow();
-		for (int i = 0; i < 5 ; i++) 
+		for (int i = 0; i < SlotManager.NUMB_ROW ; i++) 
 		{
 			if( i != rowZombieStand  )
 			{
@@ -96,8 +96,8 @@ public class Transfiguration : MonoBehaviour
 
 	private IEnumerator SpawnZombie( int rowSpawn )
 	{
-		// Prefab index 15 must be a zombie that has a Transfiguration component.
-		GameObject zombieNew = managerZombie.SpawnZombie( 15 , rowSpawn , Vector3.zero);
+		// The Zombie3Head prefab must have a Transfiguration component.
+		GameObject zombieNew = managerZombie.SpawnZombie( (int) TypeZombie.Zombie3Head , rowSpawn , Vector3.zero);
 
 		// Placed up to 2 units behind the parent on the x axis, keeping the new row's y.
 		Vector3 posZombieNew = new Vector3(tranZombie.position.x - Random.Range( 0.2f , 2f)
