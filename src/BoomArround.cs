@@ -149,7 +149,7 @@ public class BoomArround : GeneralHelp
 	
 	}
 	
-	public override void Shoot2()
+	public override void StartWhenHitGround()
 	{
 		//set order layou when there booom 
 		spriteClock.sortingOrder = orderLayout + 1;

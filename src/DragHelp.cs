@@ -178,7 +178,7 @@ public class DragHelp : MonoBehaviour ,IBeginDragHandler, IDragHandler, IEndDrag
 					orderLayout = (rowHelp + 1 ) * 30 - 14 - colHelp *2;
 					GeneralHelp gHelp = help.GetComponent<GeneralHelp>();
 					// Colliders are switched on first, and row, col and order are set before
-					// Shoot2, which a bomb uses to start its clock.
+					// StartWhenHitGround, which a bomb uses to start its clock.
 					gHelp.InitWhenHitGround(rowHelp, colHelp, orderLayout);
 
 					//set sorting layer show animations on ground

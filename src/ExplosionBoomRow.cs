@@ -52,7 +52,7 @@ public class ExplosionBoomRow : GeneralHelp {
 		
 	}
 
-	public override void Shoot2 (){
+	public override void StartWhenHitGround (){
 		StartCoroutine (SpawnEffect ());
 	}
 

@@ -77,7 +77,7 @@ public class FireShooter : GeneralHelp {
 		Shoot();
 	}
 	
-	public override void Shoot2()
+	public override void StartWhenHitGround()
 	{
 	}
 	

@@ -105,7 +105,7 @@ public abstract class GeneralHelp : MonoBehaviour {
 
 
 	public abstract void Shoot();
-	public abstract void Shoot2();
+	public abstract void StartWhenHitGround();
 	public abstract void SetTimeEat(float dentaTime);
 
 	/// <summary>
@@ -117,7 +117,7 @@ public abstract class GeneralHelp : MonoBehaviour {
 		this.col = _col;
 		this.orderLayout = _orderLayout;
 		this.startShoot = true;
-		Shoot2();
+		StartWhenHitGround();
 	}
 
 	public void FireBurn(GameObject _fireBurn, GeneralZombie _zombieBurnFire)

@@ -47,7 +47,7 @@ public class GunShooter : GeneralHelp {
 		Shoot();
 	}
 
-	public override void Shoot2 (){
+	public override void StartWhenHitGround (){
 		
 	}
 

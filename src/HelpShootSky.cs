@@ -75,12 +75,13 @@ public class HelpShootSky : GeneralHelp {
 		Shoot ();
 	}
 
-	public override void Shoot2 (){
+	public override void StartWhenHitGround (){
 		SetPosRaycast ();
 	}
 
 	/// <summary>
-	/// Probe points are fixed once from tranRayZombie when Shoot2 runs, and stay fixed afterwards.
+	/// Probe points are fixed once from tranRayZombie when StartWhenHitGround runs, and stay fixed
+	/// afterwards.
 	/// </summary>
 	void SetPosRaycast() {
 		posRayRowCurrent = tranRayZombie.position;

@@ -56,7 +56,7 @@ public class HelpShooter : GeneralHelp {
 		}
 	}
 
-	public override void Shoot2 (){
+	public override void StartWhenHitGround (){
 
 	}
 

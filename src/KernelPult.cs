@@ -60,7 +60,7 @@ public class KernelPult : GeneralHelp {
 		}
 	}
 
-	public override void Shoot2 (){
+	public override void StartWhenHitGround (){
 		
 	}
 

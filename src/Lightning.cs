@@ -51,7 +51,7 @@ public class Lightning : GeneralHelp {
 		Shoot ();
 	}
 
-	public override void Shoot2 (){
+	public override void StartWhenHitGround (){
 
 	}
 

@@ -19,7 +19,7 @@ public class Potato : GeneralHelp {
 		
 	}
 
-	public override void Shoot2 (){
+	public override void StartWhenHitGround (){
 		
 	}
 

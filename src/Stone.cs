@@ -51,7 +51,7 @@ public class Stone : GeneralHelp {
     {
     }
 
-    public override void Shoot2()
+    public override void StartWhenHitGround()
     {
     }
 }

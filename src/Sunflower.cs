@@ -70,7 +70,7 @@ public class Sunflower : GeneralHelp
     /// <summary>
     /// Starts the cycle from dark heads. StopSpawn can only stop a cycle started here.
     /// </summary>
-    public override void Shoot2()
+    public override void StartWhenHitGround()
     {
         for (int i = 0; i < headSunflower.Length; i++)
         {
