@@ -133,14 +133,14 @@ public class BoomArround : GeneralHelp
 		    && rowExplosion >= 0 && rowExplosion < SlotManager.NUMB_ROW)
 		{
 			//get effect boom
-			GameObject tempBullet = managerBullet.GetBullet(typeHelp);
-			GameObject tempGO = slotManager.Get_GO_Slot(rowExplosion, colExplosion);
+			GameObject effectBoom = managerBullet.GetBullet(typeHelp);
+			GameObject slot = slotManager.Get_GO_Slot(rowExplosion, colExplosion);
 
 			//set possition
-			tempBullet.transform.position = tempGO.transform.position;
+			effectBoom.transform.position = slot.transform.position;
 			
 			//enable
-			tempBullet.SetActive(true);
+			effectBoom.SetActive(true);
 		}
 	}
 

@@ -67,9 +67,9 @@ public class FireShooter : GeneralHelp {
 		// ray can pass colliders from other rows.
 		rayZombie = Physics2D.RaycastAll(tranStartShoot[0].position, Vector2.right, 4f, 1 << LayerMask.NameToLayer("Zombie"));
 		for (int i = 0 ; i < rayZombie.Length; i ++) {
-			GameObject tempGO = rayZombie[i].collider.gameObject;
-			if (row == tempGO.GetComponent<GeneralZombie>().GetRow()) {
-				tempGO.GetComponent<IlifeZombie>().SetLife(InforItemHelp.MLZ_FIRE_SHOOTER);
+			GameObject zombie = rayZombie[i].collider.gameObject;
+			if (row == zombie.GetComponent<GeneralZombie>().GetRow()) {
+				zombie.GetComponent<IlifeZombie>().SetLife(InforItemHelp.MLZ_FIRE_SHOOTER);
 			}
 		}
 

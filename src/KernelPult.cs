@@ -5,13 +5,13 @@ using UnityEngine;
 /// </summary>
 public class KernelPult : GeneralHelp {
 
-	Transform tranHelpShootSky;
+	Transform tranKernelPult;
 	public Transform tranRayZombie;
 	GameObject bullet;
 	Rigidbody2D rigidBullet;
 	// Use this for initialization
 	void Start () {
-		tranHelpShootSky = gameObject.transform;
+		tranKernelPult = gameObject.transform;
 		Init ();
 	}
 	
@@ -36,7 +36,7 @@ public class KernelPult : GeneralHelp {
 			GameObject zombieNearest = raycastZombie.GetZombieNearest(tranRayZombie.position, row);
 			// With no target, the loaded shot is kept and fired on the next call.
 			if(zombieNearest != null) {
-				float distanceZombieVsKe = zombieNearest.transform.position.x - tranHelpShootSky.position.x;
+				float distanceZombieVsKe = zombieNearest.transform.position.x - tranKernelPult.position.x;
 				bullet.GetComponent<BulletKenel>().Shoot(distanceZombieVsKe);
 				// Cleared so SpawnBullet loads a fresh shot instead of reusing the one in flight.
 				bullet = null;

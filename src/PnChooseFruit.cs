@@ -175,9 +175,9 @@ public class PnChooseFruit : MonoBehaviour {
         if (!wasChose[order]) {
             GoToTarget(order);
         }else{
-            int order2 = dicOrderHelpTargetSpawn[order];
+            int orderInTarget = dicOrderHelpTargetSpawn[order];
             if (!isPanelGoing) {
-                NotChooseHelp(order, order2);
+                NotChooseHelp(order, orderInTarget);
             }
         }
     }
@@ -199,12 +199,12 @@ public class PnChooseFruit : MonoBehaviour {
 		//Draw pnFruitSpawn
 		for (int i = orderHelpInPnTarget; i < numbTargetSpawn-1; i++) {
 			pnFruitSpawn [i] = pnFruitSpawn [i + 1];
-			RectTransform rec1 = pnFruitSpawn [i].GetComponent<RectTransform> ();
-			RectTransform rec2 = pnFruitFinish [i].GetComponent<RectTransform> ();
-			rec1.sizeDelta = rec2.sizeDelta;
-			rec1.anchoredPosition = rec2.anchoredPosition;
-			rec1.anchorMin = rec2.anchorMin;
-			rec1.anchorMax = rec2.anchorMax;
+			RectTransform recSpawn = pnFruitSpawn [i].GetComponent<RectTransform> ();
+			RectTransform recFinish = pnFruitFinish [i].GetComponent<RectTransform> ();
+			recSpawn.sizeDelta = recFinish.sizeDelta;
+			recSpawn.anchoredPosition = recFinish.anchoredPosition;
+			recSpawn.anchorMin = recFinish.anchorMin;
+			recSpawn.anchorMax = recFinish.anchorMax;
 		}
 		//Draw Dictionary 
 		int orderNumb;
@@ -235,8 +235,8 @@ public class PnChooseFruit : MonoBehaviour {
 
 		// This pick fills the last slot, so starting the round becomes possible.
 		if (numbTargetSpawn == numFruitOpen-1) {
-			Image i = btnLetPlay.GetComponent<Image>();
-			i.raycastTarget = true;
+			Image imgLetPlay = btnLetPlay.GetComponent<Image>();
+			imgLetPlay.raycastTarget = true;
 			txtLetPlay.color = Color.white;
 			coroutineHightLightText = this.HightLightText ();
 			StartCoroutine (coroutineHightLightText);
@@ -287,7 +287,7 @@ public class PnChooseFruit : MonoBehaviour {
 
 	private IEnumerator PanelGo(RectTransform recStart,RectTransform recTarget) {
 		// This runs at once inside StartCoroutine, just after this coroutine was added last.
-		IEnumerator cc = ienumPanelGos [ienumPanelGos.Count - 1];
+		IEnumerator ienumPanelGo = ienumPanelGos [ienumPanelGos.Count - 1];
 		// Lerping by deltaTime*4 slows near the target, so the loop stops within 0.05 and then
 		// snaps.
 		while (Vector3.Distance (recStart.position, recTarget.position) > 0.05f) {
@@ -299,8 +299,8 @@ public class PnChooseFruit : MonoBehaviour {
 		if (ienumPanelGos.Count == 1) {
             isPanelGoing = false;
 		}
-		ienumPanelGos.Remove (cc);
-		StopCoroutine (cc);
+		ienumPanelGos.Remove (ienumPanelGo);
+		StopCoroutine (ienumPanelGo);
 	}
 
 	private IEnumerator HightLightText() {

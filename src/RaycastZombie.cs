@@ -9,14 +9,14 @@ public class RaycastZombie{
     {
         // Casts 15 units right, hitting only the Zombie layer. Physics2D.RaycastAll orders hits by
         // distance, so the first match is the nearest.
-        RaycastHit2D[] zombieHforward1 = Physics2D.RaycastAll(posRayZombie, Vector2.right, DICTANCE_RAYCAST, 1 << LayerMask.NameToLayer("Zombie"));
+        RaycastHit2D[] zombieHits = Physics2D.RaycastAll(posRayZombie, Vector2.right, DICTANCE_RAYCAST, 1 << LayerMask.NameToLayer("Zombie"));
 
-        if (zombieHforward1.Length > 0)
+        if (zombieHits.Length > 0)
         {
             GameObject zombieNearest = null;
-            for (int i = 0; i < zombieHforward1.Length; i++)
+            for (int i = 0; i < zombieHits.Length; i++)
             {
-                zombieNearest = zombieHforward1[i].collider.gameObject;
+                zombieNearest = zombieHits[i].collider.gameObject;
                 GeneralZombie scriptZombie = zombieNearest.GetComponent<GeneralZombie>();
                 // The row is rechecked because the ray can clip colliders of zombies in
                 // neighbouring lanes. Zombies with a column of -1 or that are no longer alive are
@@ -46,14 +46,14 @@ public class RaycastZombie{
 
     private bool CheckZombie(Vector3 posRayZombie, int row, float distance)
     {
-        RaycastHit2D[] zombieHforward1 = Physics2D.RaycastAll(posRayZombie, Vector2.right, distance, 1 << LayerMask.NameToLayer("Zombie"));
+        RaycastHit2D[] zombieHits = Physics2D.RaycastAll(posRayZombie, Vector2.right, distance, 1 << LayerMask.NameToLayer("Zombie"));
 
-        if (zombieHforward1.Length > 0)
+        if (zombieHits.Length > 0)
         {
             GameObject zombieNearest = null;
-            for (int i = 0; i < zombieHforward1.Length; i++)
+            for (int i = 0; i < zombieHits.Length; i++)
             {
-                zombieNearest = zombieHforward1[i].collider.gameObject;
+                zombieNearest = zombieHits[i].collider.gameObject;
                 GeneralZombie scriptZombie = zombieNearest.GetComponent<GeneralZombie>();
                 if (scriptZombie != null && row == scriptZombie.GetRow() && scriptZombie.GetCol() != -1 && scriptZombie.IsLive())
                 {

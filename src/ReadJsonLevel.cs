@@ -20,11 +20,11 @@ public class ReadJsonLevel  {
 
 		// The keys "type_zombie", "waves" and "num_help" must all be present or the JSON lookup
 		// throws.
-		List<int> typeZombie = GetItemHelp(jsondata["type_zombie"]);
+		List<int> typeZombie = GetTypeZombies(jsondata["type_zombie"]);
 		List<Wave[]> waves = GetWaves(jsondata["waves"]);
-		int numbZombie = int.Parse(jsondata["num_help"].ToString());
+		int numPlantCanDrag = int.Parse(jsondata["num_help"].ToString());
 
-		return new Level(typeZombie, waves, numbZombie);
+		return new Level(typeZombie, waves, numPlantCanDrag);
 	}
 
 	/// <summary>
@@ -32,7 +32,7 @@ public class ReadJsonLevel  {
 	/// </summary>
 	/// <param name="jsondata"></param>
 	/// <returns></returns>
-	private static List<int> GetItemHelp(JsonData jsondata)
+	private static List<int> GetTypeZombies(JsonData jsondata)
 	{
 		List<int> type = new List<int>();
 		for (int i = 0; i < jsondata.Count; i++)

@@ -70,9 +70,9 @@ public class Transfiguration : MonoBehaviour
 
 		if( poolEffectManager == null)
 		{
-			GameObject temp = GameObject.FindGameObjectWithTag("Manager");
-			poolEffectManager = temp.GetComponent<PoolEffectManager>();
-			managerZombie = temp.GetComponent<ManagerZombie>();
+			GameObject manager = GameObject.FindGameObjectWithTag("Manager");
+			poolEffectManager = manager.GetComponent<PoolEffectManager>();
+			managerZombie = manager.GetComponent<ManagerZombie>();
 		}
 
 		List<int> lsRowEmpty = new List<int>();
